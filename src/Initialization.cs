@@ -73,10 +73,9 @@ namespace Peltazo.Log
                 // serve either database.
                 DBHelper.ExecuteNonQuery(strSql);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Rethrowing with throw ex resets the stack trace to this method.
-                throw ex;
+                throw;
             }
         }
     }
